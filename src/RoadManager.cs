@@ -1,0 +1,48 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class RoadManager : MonoBehaviour {
+
+	public List<GameObject> prefabs;
+
+
+	List<GameObject> road_prefabs;
+
+	public Vector3 direction;
+	public float distance;
+	
+	void Start () 
+	{
+		road_prefabs = new List<GameObject>(10);
+		// Starts with two tiles, the second joined at the first tile's end locator.
+		road_prefabs.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[0].transform, transform.position, transform.rotation).gameObject);
+		road_prefabs.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[0].transform, road_prefabs[0].GetComponent<RoadTile>().endLocator.transform.position, road_prefabs[0].GetComponent<RoadTile>().endLocator.transform.rotation).gameObject);
+	}
+	
+	void Update () 
+	{
+
+		if (!PlayerCarManager.Instance().gamePlay)
+			return;
+
+		foreach (var item in road_prefabs) {
+
+			item.transform.Translate(direction * Time.deltaTime * PlayerCarManager.Instance().commonSpeed);
+
+			RoadTile tile = item.GetComponent<RoadTile>();
+			
+			// A tile whose end passes z -20 is recycled and a new one joined after the last tile.
+			if (tile.endLocator.position.z < -20)
+			{
+				PoolManager.Pools["RoadTiles"].Despawn(item.transform);
+				road_prefabs.Remove(item);
+				// The int Range upper bound is exclusive, so the last prefab is never picked.
+				int rand = Random.Range(0, prefabs.Count-1);
+				int last = road_prefabs.Count - 1;
+				road_prefabs.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[rand].transform, road_prefabs[last].GetComponent<RoadTile>().endLocator.transform.position, road_prefabs[last].GetComponent<RoadTile>().endLocator.transform.rotation).gameObject);
+				// Returns at once because the list was changed inside the foreach.
+				return;
+			}
+		}
+	}
+}
