@@ -57,7 +57,6 @@ namespace UnityEngine {
 		public static GameObject Instantiate (GameObject original) {
 			var map = new Dictionary<Object, Object>();
 			var copy = Clone(original.transform, null, map).gameObject;
-			copy.name = original.name + "(Clone)";
 			foreach (var pair in map)
 				if (pair.Key is Component from && !(from is Transform))
 					CopyFields(from, (Component)pair.Value, map);
@@ -65,7 +64,7 @@ namespace UnityEngine {
 		}
 
 		static Transform Clone (Transform t, Transform parent, Dictionary<Object, Object> map) {
-			var go = new GameObject(t.gameObject.name) { layer = t.gameObject.layer, tag = t.gameObject.tag };
+			var go = new GameObject(t.gameObject.name + (parent is null ? "(Clone)" : "")) { layer = t.gameObject.layer, tag = t.gameObject.tag };
 			go.SetActive(t.gameObject.activeSelf);
 			map[t.gameObject] = go;
 			map[t] = go.transform;

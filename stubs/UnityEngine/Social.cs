@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SocialPlatforms {
 	public class Local {
-		static readonly Dictionary<string, double> progress = new Dictionary<string, double>();
-		static readonly Dictionary<string, int> steps = new Dictionary<string, int>();
-		static readonly Dictionary<string, long> best = new Dictionary<string, long>();
+		public static readonly Dictionary<string, double> progress = new Dictionary<string, double>();
+		public static readonly Dictionary<string, int> steps = new Dictionary<string, int>();
+		public static readonly Dictionary<string, long> best = new Dictionary<string, long>();
 
 		public bool authenticated { get; private set; }
 		public Local localUser { get { return this; } }
