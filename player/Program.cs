@@ -15,7 +15,7 @@ public static class Program {
 
 	public static void Start (string scene) {
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-		UnityEngine.Random.InitState(1);
+		UnityEngine.Random.InitState(16);
 		Engine.scenes["Game"] = Scenes.Game;
 		Engine.scenes["CutsceneSample"] = Scenes.CutsceneSample;
 		Do("load " + scene);
@@ -63,11 +63,7 @@ public static class Program {
 		}
 	}
 
-	/// <summary>An active object named so, with no disabled UIPanel above it.</summary>
-	public static GameObject Find (string name) {
-		return Engine.objects.FirstOrDefault(o => o.name == name && Visible(o));
-	}
-
+	/// <summary>Active, with no disabled UIPanel above it.</summary>
 	static bool Visible (GameObject o) {
 		for (var t = o.transform; t != null; t = t.parent) {
 			var panel = t.GetComponent<UIPanel>();
@@ -77,6 +73,7 @@ public static class Program {
 		return o.activeInHierarchy;
 	}
 
+	/// <summary>To the visible button or label of that name, as NGUI sends them.</summary>
 	static void Send (string name, string message, object arg) {
 		var target = Engine.objects.FirstOrDefault(o => o.name == name && (o.GetComponent<UIButton>() || o.GetComponent<UILabel>()) && Visible(o));
 		if (target)

@@ -20,6 +20,8 @@ public class GameTests {
 		Console.SetOut(output);
 		PauseButton.isPaused = BikerHeadHit.isFlying = false;
 		Time.timeScale = 1;
+		RenderSettings.ambientLight = default;
+		GoogleMobileAds.Api.BannerView.shown = null;
 		Input.acceleration = Vector3.zero;
 		Input.held.Clear();
 		Program.Start(scene);
