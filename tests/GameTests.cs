@@ -200,14 +200,17 @@ public class GameTests {
 
 	[Fact]
 	public void HittingATruckEndsTheRunAndThrowsBikeRiderAndRoad () {
-		int coins = PlayerPrefs.GetInt("commonCoins", 0), trucks = Steps(AchievementsManager.Achieves.incTruckMeet);
+		PlayerPrefs.SetInt("commonCoins", 144);
+		Local.progress.Remove(AchievementsManager.Achieves.coinsBaron);
+		int trucks = Steps(AchievementsManager.Achieves.incTruckMeet);
 		string ride = Crash() + Do("show");
 		Assert.Contains("sound: play crash", ride);
 		Assert.Contains("sound: play game over", ride);
 		Assert.Contains("sequence: play Game Over Sequence", ride);
 		Assert.Contains("label Game Over: game over\nlabel Final Coins: coins: 6\nlabel Final Distance: distance: 22", ride);
 		Assert.Contains("button Restart", ride);
-		Assert.Equal(coins + 6, PlayerPrefs.GetInt("commonCoins", 0));
+		Assert.Equal(150, PlayerPrefs.GetInt("commonCoins", 0));
+		Assert.Equal(100, Local.progress[AchievementsManager.Achieves.coinsBaron]);
 		Assert.Equal(trucks + 1, Steps(AchievementsManager.Achieves.incTruckMeet));
 		Assert.Equal(100, Local.progress[AchievementsManager.Achieves.FirstCrash]);
 		Assert.Equal((6L, 22L), (Best(AchievementsManager.LeaderBoards.CoinsProPlay), Best(AchievementsManager.LeaderBoards.Distance)));
