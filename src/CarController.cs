@@ -119,6 +119,9 @@ public class CarController : MonoBehaviour
 			return;
 		}
 
+		// The crash, the saved coins and the game-over work below happen only once per run.
+		if (crashed) return;
+
 		AudioSource.PlayClipAtPoint(crashSoundFX, Vector3.zero);
 
 		int coins = PlayerPrefs.GetInt ("commonCoins", 0);
@@ -137,14 +140,10 @@ public class CarController : MonoBehaviour
 			GooglePlayGames.PlayGamesPlatform.Instance.IncrementAchievement(AchievementsManager.Achieves.incTruckMeet, 1, b=>{});
 		}
 
-		// Everything above this point runs on every further trigger contact, even after the crash.
 		flyTimerTimeStamp = Time.timeSinceLevelLoad;
 		flyLabel.gameObject.SetActive(true);
 		
 		BikerHeadHit.isFlying = true;
-
-		// Game-over work below happens only once per run.
-		if (crashed) return;
 
 		final_coinsLabel.text = "coins: "+ (PlayerCarManager.Instance().Coins-1);
 		final_metersLabel.text = "distance: "+ (int)meters;

@@ -36,8 +36,8 @@ public class RoadManager : MonoBehaviour {
 			{
 				PoolManager.Pools["RoadTiles"].Despawn(item.transform);
 				road_prefabs.Remove(item);
-				// The int Range upper bound is exclusive, so the last prefab is never picked.
-				int rand = Random.Range(0, prefabs.Count-1);
+				// The int Range upper bound is exclusive, so Count lets every prefab be picked.
+				int rand = Random.Range(0, prefabs.Count);
 				int last = road_prefabs.Count - 1;
 				road_prefabs.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[rand].transform, road_prefabs[last].GetComponent<RoadTile>().endLocator.transform.position, road_prefabs[last].GetComponent<RoadTile>().endLocator.transform.rotation).gameObject);
 				// Returns at once because the list was changed inside the foreach.

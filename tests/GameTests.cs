@@ -92,6 +92,7 @@ public class GameTests {
 		Assert.Equal(2, tiles.Length);
 		Assert.InRange(tiles[0].endLocator.position.z, -20, 80);
 		Assert.Equal(tiles[0].endLocator.position.z, tiles[1].startLocator.position.z, 3);
+		Assert.Contains(Engine.objects, o => o.name == "Road Tile B(Clone)");
 	}
 
 	[Fact]
@@ -224,6 +225,9 @@ public class GameTests {
 		Assert.True(Named("Bike").transform.position.y > bike.y + 4);
 		Assert.True(Named("Head").transform.position.z > head.z + 10);
 		Assert.True(Named("road").transform.position.z < road.z - 30);
+		Named("Bike").transform.position = Active<EnemyCarMover>()[0].transform.position;
+		Assert.DoesNotContain("crash", Do("run 0.0167"));
+		Assert.Equal(150, PlayerPrefs.GetInt("commonCoins", 0));
 	}
 
 	[Fact]
