@@ -15,23 +15,23 @@ public class CoinsSpawner : MonoBehaviour {
 
 		foreach (var point in points) 
 		{
-			var trf = PoolManager.Pools["TrafficPool"].Spawn(coinPrefab, point.position, point.rotation);
-			trf.transform.parent = point.transform;
-			spawned.Add(trf);
+			var coin = PoolManager.Pools["TrafficPool"].Spawn(coinPrefab, point.position, point.rotation);
+			coin.transform.parent = point.transform;
+			spawned.Add(coin);
 		}
 	}
 
 	[ContextMenu("de init")]
 	public void deInit ()
 	{
-		foreach (var point in spawned) 
+		foreach (var coin in spawned) 
 		{
-			if (PoolManager.Pools["TrafficPool"].IsSpawned(point))
+			if (PoolManager.Pools["TrafficPool"].IsSpawned(coin))
 			{
 				// Coins are moved three levels up before despawning so they leave the traffic car
 				// that is also being despawned.
-				point.transform.parent = point.transform.parent.parent.parent;
-				PoolManager.Pools["TrafficPool"].Despawn(point);
+				coin.transform.parent = coin.transform.parent.parent.parent;
+				PoolManager.Pools["TrafficPool"].Despawn(coin);
 			}
 		}
 		

@@ -6,17 +6,17 @@ public class RoadManager : MonoBehaviour {
 	public List<GameObject> prefabs;
 
 
-	List<GameObject> road_prefabs;
+	List<GameObject> roadTiles;
 
 	public Vector3 direction;
 	public float distance;
 	
 	void Start () 
 	{
-		road_prefabs = new List<GameObject>(10);
+		roadTiles = new List<GameObject>(10);
 		// Starts with two tiles, the second joined at the first tile's end locator.
-		road_prefabs.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[0].transform, transform.position, transform.rotation).gameObject);
-		road_prefabs.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[0].transform, road_prefabs[0].GetComponent<RoadTile>().endLocator.transform.position, road_prefabs[0].GetComponent<RoadTile>().endLocator.transform.rotation).gameObject);
+		roadTiles.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[0].transform, transform.position, transform.rotation).gameObject);
+		roadTiles.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[0].transform, roadTiles[0].GetComponent<RoadTile>().endLocator.transform.position, roadTiles[0].GetComponent<RoadTile>().endLocator.transform.rotation).gameObject);
 	}
 	
 	void Update () 
@@ -25,7 +25,7 @@ public class RoadManager : MonoBehaviour {
 		if (!PlayerCarManager.Instance().gamePlay)
 			return;
 
-		foreach (var item in road_prefabs) {
+		foreach (var item in roadTiles) {
 
 			item.transform.Translate(direction * Time.deltaTime * PlayerCarManager.Instance().commonSpeed);
 
@@ -35,11 +35,11 @@ public class RoadManager : MonoBehaviour {
 			if (tile.endLocator.position.z < -20)
 			{
 				PoolManager.Pools["RoadTiles"].Despawn(item.transform);
-				road_prefabs.Remove(item);
+				roadTiles.Remove(item);
 				// The int Range upper bound is exclusive, so Count lets every prefab be picked.
 				int rand = Random.Range(0, prefabs.Count);
-				int last = road_prefabs.Count - 1;
-				road_prefabs.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[rand].transform, road_prefabs[last].GetComponent<RoadTile>().endLocator.transform.position, road_prefabs[last].GetComponent<RoadTile>().endLocator.transform.rotation).gameObject);
+				int last = roadTiles.Count - 1;
+				roadTiles.Add(PoolManager.Pools["RoadTiles"].Spawn(prefabs[rand].transform, roadTiles[last].GetComponent<RoadTile>().endLocator.transform.position, roadTiles[last].GetComponent<RoadTile>().endLocator.transform.rotation).gameObject);
 				// Returns at once because the list was changed inside the foreach.
 				return;
 			}
