@@ -8,17 +8,17 @@ public class BikerHeadHit : MonoBehaviour {
 	public UILabel flyLabel;
 	public AudioClip[] ouchs;
 
-	int i = 0;
+	int hits = 0;
 
 	void OnTriggerEnter (Collider other) {
 		// At most four road hits play a sound; later hits are ignored.
-		if (i>3)
+		if (hits>3)
 			return;
 		
 		if (other.gameObject.name == "road") {
 			// Only the first road hit ends the flight and reports the accumulated air time in
 			// milliseconds.
-			if (i == 0)
+			if (hits == 0)
 			{
 				var delta = (long)((Time.timeSinceLevelLoad - CarController.flyTimerTimeStamp)*1000);
 				Social.ReportScore((long)(timer*1000),AchievementsManager.LeaderBoards.FlyOut,b=>{});
@@ -27,8 +27,8 @@ public class BikerHeadHit : MonoBehaviour {
 			}
 
 			// Clips cycle with the modulo, so fewer than four clips still work.
-			AudioSource.PlayClipAtPoint (ouchs [i%ouchs.Length], Vector3.zero);
-			i++;
+			AudioSource.PlayClipAtPoint (ouchs [hits%ouchs.Length], Vector3.zero);
+			hits++;
 		}
 	}
 

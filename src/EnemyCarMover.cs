@@ -120,10 +120,10 @@ public class EnemyCarMover : MonoBehaviour
 	{
 		// Cars move relative to the player: slower traffic gets a negative step and drifts toward
 		// the camera.
-		float a = (speed - PlayerCarManager.Instance().commonSpeed) * Time.deltaTime;
-		distance +=  a;
+		float step = (speed - PlayerCarManager.Instance().commonSpeed) * Time.deltaTime;
+		distance +=  step;
 
-		transform.position += Vector3.forward * a;
+		transform.position += Vector3.forward * step;
 
 		if (type == trafficCarType.LEFT_TURN || type == trafficCarType.RIGHT_TURN)
 		{

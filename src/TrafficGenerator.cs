@@ -42,10 +42,10 @@ public class TrafficGenerator : MonoBehaviour {
 		// Higher trafficDensity shortens the gap needed before the next spawn. The gap never falls
 		// below the last car's size and never goes above 100. With density 1 and size 10,
 		// clamp(99,10,100)*100 = 9900 squared units, about 99.5 units.
-		float a = 100F-trafficDensity;
+		float gap = 100F-trafficDensity;
 		// lastCar is tested for null first, and || short-circuits, so GetComponent is never
 		// reached without a car.
-		if((lastCar == null || (lastCar.position-transform.position).sqrMagnitude > (Mathf.Clamp(a,lastCar.GetComponent<EnemyCarMover>().size,100F)*100F))){
+		if((lastCar == null || (lastCar.position-transform.position).sqrMagnitude > (Mathf.Clamp(gap,lastCar.GetComponent<EnemyCarMover>().size,100F)*100F))){
 			lastCarSpawnTimeStamp = Time.timeSinceLevelLoad;
 			iteratePool();
 			iteration = 0;
@@ -59,29 +59,29 @@ public class TrafficGenerator : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Takes a random prefab, or with acc walks _prefabs in order from acc, until the pool can
+	/// Takes a random prefab, or with index walks _prefabs in order from index, until the pool can
 	/// spawn one. iteration caps this at _prefabs.Count + 1 attempts, and Update resets it
 	/// afterwards.
 	/// </summary>
-	void iteratePool(int point = -1,GameObject prefab = null,int acc = -1){
+	void iteratePool(int point = -1,GameObject prefab = null,int index = -1){
 		if(point < 0){
 			point = Random.Range(0,spawnPoints.Count);
 		}
 		GameObject g;
-		if(acc == -1){
+		if(index == -1){
 			int rand = Random.Range(0,_prefabs.Count);
 			g = _prefabs[rand];
-			acc = rand;
+			index = rand;
 	}	else{
-			// acc % Count wraps the walk back to the first prefab.
-			g = _prefabs[acc%_prefabs.Count];
+			// index % Count wraps the walk back to the first prefab.
+			g = _prefabs[index%_prefabs.Count];
 		}
 		if(iteration > _prefabs.Count){
 			return;
 		}
 		if(!PoolManager.Pools["TrafficPool"].canSpawn(g.transform)){
 			iteration++;
-			iteratePool(point,null,acc+1);
+			iteratePool(point,null,index+1);
 		}	else{
 			iteration = 0;
 			if(Random.Range(1,10) > 8){

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class coordsMove : MonoBehaviour {
 
-	private float a;
+	private float offset;
 	public float speed = -2;
 	public bool YBased = true;
 	// Use this for initialization
@@ -12,14 +12,14 @@ public class coordsMove : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		a += Time.deltaTime*speed;
-		// The reset only fires once a reaches 10, which needs a positive speed. With a negative
-		// speed, a keeps falling.
-		if(a >= 10) a = 0F;
+		offset += Time.deltaTime*speed;
+		// The reset only fires once offset reaches 10, which needs a positive speed. With a
+		// negative speed, offset keeps falling.
+		if(offset >= 10) offset = 0F;
 		if(YBased) {
-			renderer.material.mainTextureOffset = new Vector2(renderer.material.mainTextureOffset.x ,a);
+			renderer.material.mainTextureOffset = new Vector2(renderer.material.mainTextureOffset.x ,offset);
 		} else {
-			renderer.material.mainTextureOffset = new Vector2(a ,renderer.material.mainTextureOffset.y);
+			renderer.material.mainTextureOffset = new Vector2(offset ,renderer.material.mainTextureOffset.y);
 		}
 	}
 }
